@@ -1,0 +1,64 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// En este script se gestiona cuando el psicópata está persiguiendo.<br/>
+/// Cuando el psicópata llega a su destino se activa el estado alerta <see cref="Psicopata"/>.
+/// </summary>
+public class EstadoPersecucion : MonoBehaviour
+{
+    private Psicopata psicopata;
+    private Animator animator;
+
+    private Coroutine perseguir;
+
+    private void Awake()
+    {
+        psicopata = GetComponent<Psicopata>();
+        animator = GetComponent<Animator>();
+    }
+
+    private void OnEnable()
+    {
+        if (perseguir != null)
+        {
+            StopCoroutine(perseguir);
+        }
+        // Restarting on each enable re-runs the arrival check on every entry into pursuit.
+        perseguir = StartCoroutine(Perseguir());
+    }
+
+    private void OnDisable()
+    {
+        if (perseguir != null)
+        {
+            StopCoroutine(perseguir);
+        }
+    }
+
+    /// <summary>
+    /// Se usa una corrutina aquí para poder hacer múltiples cambios en los valores del psicopata
+    /// y animacion a tiempo real.
+    /// </summary>
+    /// <returns></returns>
+    private IEnumerator Perseguir()
+    {
+        // This state sets no destination; arrival is checked against the one psicopata already
+        // holds.
+        psicopata.inicializar_estado(Psicopata.Modo.Persecucion);
+        // Nos aseguramos que nuestro psicópata no esté detenido.
+        psicopata.reaunudar();
+
+        // Establecemos el estado de movimiento en la animacion.
+        animator.SetInteger("Estado", 0);
+
+        
+        // Checked once, in the frame the state starts.
+        if(psicopata.en_destino())
+        {
+            // se activa el estado alerta <see cref="Psicopata"/>
+            psicopata.activar_estado(psicopata.EstadoAlerta);
+        }
+        yield return null;
+    }
+}
