@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Cámara de vigilancia: su zona peligrosa avisa al psicópata hasta que se rompe de un disparo.
+/// </summary>
+public class CamaraDeVigilancia : MonoBehaviour
+{
+    [HideInInspector] public bool rota;
+
+    public void romper()
+    {
+        if (!rota)
+        {
+            rota = true;
+            AudioSource.PlayClipAtPoint(Sonidos.sonidos.romper_vidrio, transform.position, 0.2f);
+        }
+    }
+}
