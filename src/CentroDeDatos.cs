@@ -146,6 +146,7 @@ public static class CentroDeDatos {
             datosFloat = 0.0f;
             datosString = string.Empty;
             datosArrayInt = null;
+            datosTexture2D = null;
         }
     }
 }

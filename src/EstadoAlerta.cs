@@ -48,5 +48,8 @@ public class EstadoAlerta : MonoBehaviour
         animator.SetInteger("Estado", 1);
         
         yield return new WaitForSeconds(6 * psicopata.velocidadAlerta);
+
+        // Terminada la búsqueda, vuelve a patrullar.
+        psicopata.activar_estado(psicopata.EstadoPatrulla);
     }
 }

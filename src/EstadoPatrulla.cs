@@ -43,8 +43,8 @@ public class EstadoPatrulla : MonoBehaviour
     }
 
     /// <summary>
-    /// The coroutine runs once: pick a destination, pick again if already there and wait a frame,
-    /// then switch to alert if still at the destination.
+    /// Pick a destination, pick again if already there, then wait frame by frame until arrival and
+    /// switch to alert.
     /// </summary>
     private IEnumerator Patrullar()
     {
@@ -65,11 +65,11 @@ public class EstadoPatrulla : MonoBehaviour
             yield return null;
         }
 
-        if (psicopata.en_destino())
+        while (!psicopata.en_destino())
         {
-            psicopata.activar_estado(psicopata.EstadoAlerta);
+            yield return null;
         }
-        yield return null;
+        psicopata.activar_estado(psicopata.EstadoAlerta);
     }
 
     /// <summary>

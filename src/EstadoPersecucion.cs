@@ -24,7 +24,7 @@ public class EstadoPersecucion : MonoBehaviour
         {
             StopCoroutine(perseguir);
         }
-        // Restarting on each enable re-runs the arrival check on every entry into pursuit.
+        // Restarting on each enable waits for arrival again on every entry into pursuit.
         perseguir = StartCoroutine(Perseguir());
     }
 
@@ -53,12 +53,12 @@ public class EstadoPersecucion : MonoBehaviour
         animator.SetInteger("Estado", 0);
 
         
-        // Checked once, in the frame the state starts.
-        if(psicopata.en_destino())
+        // Checked every frame until he arrives.
+        while (!psicopata.en_destino())
         {
-            // se activa el estado alerta <see cref="Psicopata"/>
-            psicopata.activar_estado(psicopata.EstadoAlerta);
+            yield return null;
         }
-        yield return null;
+        // se activa el estado alerta <see cref="Psicopata"/>
+        psicopata.activar_estado(psicopata.EstadoAlerta);
     }
 }

@@ -41,13 +41,17 @@ public class Parpadeo : MonoBehaviour
     IEnumerator Parpadeo1()
     {
         yield return new WaitForSeconds(5.6667f);
+        UI_Canvas.ui_canvas.parpado.SetActive(false);
+        UI_Canvas.ui_canvas.estado_ui_de_movimiento(true);
     }
     IEnumerator Parpadeo2()
     {
         UI_Canvas.ui_canvas.parpado.SetActive(true);
         UI_Canvas.ui_canvas.parpado.GetComponent<Animator>().Play("Parpado2");
-        // 16/3 seconds is about 5.333; the coroutine only waits this long after starting the
-        // animation, so anything chained after it would run once that time has passed.
+        // 16/3 seconds is about 5.333, the length of the animation; then the eyelid goes and the
+        // controls come back.
         yield return new WaitForSeconds(16f/3f);
+        UI_Canvas.ui_canvas.parpado.SetActive(false);
+        UI_Canvas.ui_canvas.estado_ui_de_movimiento(true);
     }
 }

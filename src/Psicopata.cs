@@ -129,6 +129,7 @@ public class Psicopata : MonoBehaviour
         // first.
         en_reposo = true;
         Invoke("despertar", 40f);
+        reproducir_voz();
     }
 
     private void OnDisable()
@@ -397,6 +398,12 @@ public class Psicopata : MonoBehaviour
         float tiempo_para_desaparecer = 3f;
 
         yield return new WaitForSeconds(tiempoDormir - tiempo_para_desaparecer);
+
+        // Se desvanece, se levanta en el punto de patrulla más lejano del jugador y patrulla.
+        yield return StartCoroutine(Desaparecer());
+        ragdoll(false);
+        resetear_posicion(obtener_punto_mas_lejano());
+        activar_estado(EstadoPatrulla);
     }
     //Este codigo resetea su posicion
 
