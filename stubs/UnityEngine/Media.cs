@@ -42,9 +42,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         bool playing;
+        float _volume = 1f;
 
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
+        // Unity keeps the volume within 0 and 1.
+        public float volume { get => _volume; set => _volume = Mathf.Clamp01(value); }
         public bool loop { get; set; }
         public bool isPlaying => playing && isActiveAndEnabled;
 
