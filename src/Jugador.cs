@@ -38,6 +38,8 @@ public class Jugador : MonoBehaviour
 
         muerto = true;
         movimiento_estado(false);
+        // Sin controles en pantalla hasta que termine el parpadeo al despertar (Parpadeo2 los devuelve).
+        UI_Canvas.ui_canvas.estado_ui_de_movimiento(false);
         StartCoroutine(despertar(por_el_psicopata));
     }
 
