@@ -9,7 +9,8 @@ public class Elemento : MonoBehaviour
 {
     public enum Accion { SinAccion, Agarrar, Romper }
 
-    [HideInInspector] public Accion accion;
+    // Set in the scene where the element's script sets none (Vestimenta).
+    public Accion accion;
 
     protected virtual void Awake()
     {

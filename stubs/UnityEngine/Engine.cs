@@ -224,7 +224,20 @@ namespace UnityEngine
                     }
                 }
                 if (met.Count == 0) go.transform.position += move;
-                else body.velocity = Vector3.zero;
+                else
+                {
+                    // Up to the surface it meets, then still.
+                    float free = 0f, blocked = 1f;
+                    for (int i = 0; i < 10; i++)
+                    {
+                        float mid = (free + blocked) / 2;
+                        var box = own.Box(move * mid);
+                        if (met.Any(o => Collider.Overlap(box, o.Box()))) blocked = mid;
+                        else free = mid;
+                    }
+                    go.transform.position += move * free;
+                    body.velocity = Vector3.zero;
+                }
                 foreach (Collider other in met)
                 {
                     if (body.contacts.Contains(other)) continue;
