@@ -26,8 +26,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        public override string ToString() => name;
-
         /// <summary>Only objects active in the hierarchy are searched, in creation order.</summary>
         public static T FindObjectOfType<T>() where T : Object
         {

@@ -77,7 +77,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform => collider ? collider.transform : null;
     }
 
@@ -127,7 +126,7 @@ namespace UnityEngine
                 if (Inside(origin, box) || !Enter(origin, d, box, out float t) || t > best || (found && t == best)) continue;
                 best = t;
                 found = true;
-                hitInfo = new RaycastHit { collider = c, point = origin + d * t, distance = t };
+                hitInfo = new RaycastHit { collider = c, point = origin + d * t };
             }
             return found;
         }
