@@ -14,23 +14,22 @@ public class Exterior : MonoBehaviour
     private void Start()
     {
         cargador.SetActive(true);
-        // Escena only waits 11 seconds and ends.
         StartCoroutine(Escena());
     }
 
     IEnumerator Escena()
     {
         yield return new WaitForSeconds(11);
+        if (!saltado) Saltar();
     }
 
     /// <summary>
-    /// As an iterator this only runs when passed to StartCoroutine; a direct call does nothing.
+    /// El clic del botón de saltar: oculta el botón y reproduce la carga.
     /// </summary>
-    public IEnumerator Saltar()
+    public void Saltar()
     {
         saltado = true;
         botonSaltar.SetActive(false);
         cargador.GetComponent<Animator>().Play("Cargar");
-        yield return new WaitForSeconds(1.5f);
     }
 }

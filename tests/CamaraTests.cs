@@ -66,18 +66,32 @@ public class CamaraTests
     }
 
     [Fact]
-    public void the_exterior_shows_the_loader_and_skipping_hides_the_button_and_loads()
+    public void the_exterior_shows_the_loader_and_goes_on_at_the_skip_click_or_after_11_seconds()
     {
         r = Casa.Raiz().transform;
-        var ex = N("Exterior").AddComponent<Exterior>();
-        (ex.cargador, ex.botonSaltar) = (N("Cargador"), N("Saltar"));
-        var animacion = ex.cargador.AddComponent<Animator>();
-        ex.cargador.SetActive(false);
+        Exterior Nuevo()
+        {
+            var ex = N("Exterior").AddComponent<Exterior>();
+            (ex.cargador, ex.botonSaltar) = (N("Cargador"), N("Saltar"));
+            ex.cargador.AddComponent<Animator>();
+            ex.cargador.SetActive(false);
+            return ex;
+        }
+        bool Cargando(Exterior ex) => ex.cargador.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Cargar");
+        Exterior solo = Nuevo(), clic = Nuevo();
         Activar();
-        Assert.True(ex.cargador.activeSelf);
-        ex.StartCoroutine(ex.Saltar());
-        Assert.False(ex.botonSaltar.activeSelf);
-        Assert.True(animacion.GetCurrentAnimatorStateInfo(0).IsName("Cargar"));
+        Assert.True(solo.cargador.activeSelf);
+        Esperar(1.9f);
+        clic.Saltar();
+        Assert.False(clic.botonSaltar.activeSelf);
+        Assert.True(Cargando(clic));
+        clic.cargador.GetComponent<Animator>().Rebind();
+        Esperar(8.9f);
+        Assert.True(solo.botonSaltar.activeSelf);
+        Esperar(0.3f);
+        Assert.False(solo.botonSaltar.activeSelf);
+        Assert.True(Cargando(solo));
+        Assert.False(Cargando(clic));
     }
 
     [Fact]
