@@ -18,6 +18,8 @@ public class Jugador : MonoBehaviour
     Psicopata psicopata;
     Parpadeo parpadeo;
     Coroutine moviendo;
+    // El psicópata lo atacó durante esta muerte.
+    bool atacado;
 
     void Awake()
     {
@@ -29,10 +31,12 @@ public class Jugador : MonoBehaviour
     }
 
     /// <summary>
-    /// por_el_psicopata: the psychopath killed him, so he is set going again on waking.
+    /// por_el_psicopata: the psychopath struck him, even if he was already dead, so he is set going
+    /// again on waking.
     /// </summary>
     public void morir(bool por_el_psicopata)
     {
+        atacado |= por_el_psicopata;
         if (muerto)
             return;
 
@@ -40,7 +44,7 @@ public class Jugador : MonoBehaviour
         movimiento_estado(false);
         // Sin controles en pantalla hasta que termine el parpadeo al despertar (Parpadeo2 los devuelve).
         UI_Canvas.ui_canvas.estado_ui_de_movimiento(false);
-        StartCoroutine(despertar(por_el_psicopata));
+        StartCoroutine(despertar());
     }
 
     public void electrocutar()
@@ -48,7 +52,7 @@ public class Jugador : MonoBehaviour
         morir(false);
     }
 
-    IEnumerator despertar(bool por_el_psicopata)
+    IEnumerator despertar()
     {
         yield return new WaitForSeconds(tiempo_muerto);
 
@@ -62,8 +66,9 @@ public class Jugador : MonoBehaviour
         muerto = false;
         movimiento_estado(true);
 
-        if (por_el_psicopata)
+        if (atacado)
             psicopata.resetear_despues_del_ataque();
+        atacado = false;
     }
 
     /// <summary>

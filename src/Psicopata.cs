@@ -417,8 +417,9 @@ public class Psicopata : MonoBehaviour
         reaunudar();       
         // en_reposo must be true before despertar, or the patrol state is not re-entered.
         en_reposo = true;
-        despertar();
+        // atacando must be false before despertar, or the patrol's first destination is refused.
         atacando = false;
+        despertar();
         mirar_a.enabled = false;
         mirar_a.activado = false;
         inmovil = false;

@@ -7,7 +7,7 @@ public class MuerteTests
     static bool Quieto(Casa casa) => !casa.jugador.GetComponent<FP_Controller>().enabled && !casa.camara.GetComponent<FP_CameraLook>().enabled;
 
     [Fact]
-    public void killed_player_wakes_an_hour_later_in_the_basement_with_the_blink_and_the_psychopath_set_going()
+    public void player_electrocuted_and_struck_wakes_once_an_hour_later_in_the_basement_with_the_blink_and_the_psychopath_patrolling()
     {
         Casa casa = Casa.Construir();
         Jugador j = casa.jugador;
@@ -16,17 +16,17 @@ public class MuerteTests
         casa.Activar();
         Esperar(6);
         j.transform.position = new Vector3(2.8f, 1, 19);
-        for (int i = 0; i < 20 && !j.muerto; i++) Paso();
+        j.electrocutar();
+        Esperar(2.9f);
         Assert.True(j.muerto && p.atacando && Quieto(casa));
         Assert.False(controles.activeSelf);
-        Esperar(2.9f);
-        Assert.True(j.muerto);
         Paso();
         Assert.False(j.muerto || p.atacando || Quieto(casa));
         Assert.Equal(1, EstadoEscena.estadoEscena.ObtenerHora());
         Assert.Equal(p.punto_sotano.position, j.transform.position);
         Assert.True(parpado.activeSelf && parpado.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Parpado2"));
         Assert.True(p.EstadoPatrulla.enabled && !p.nav_mesh_agent.isStopped);
+        Assert.Contains(p.nav_mesh_agent.destination, System.Array.ConvertAll(casa.puntos, t => t.position));
         Esperar(5.2f);
         Assert.True(parpado.activeSelf && !controles.activeSelf);
         Esperar(0.2f);
