@@ -120,17 +120,20 @@ public class ObjetosTests
     [InlineData("Escalera", false, true)]
     [InlineData("Untagged", false, false)]
     [InlineData("Piso", true, false)]
-    public void R_throws_the_object_and_a_heavy_one_landing_on_floor_or_stairs_calls_the_psychopath(string suelo, bool liviano, bool vidrio)
+    public void R_throws_the_object_off_a_balcony_and_a_heavy_one_landing_on_floor_or_stairs_calls_the_psychopath(string suelo, bool liviano, bool vidrio)
     {
         Casa casa = Casa.Construir();
-        casa.piso.tag = suelo;
+        if (suelo == "Untagged") Casa.Caja(Casa.Nuevo(casa.raiz.transform, "Alfombra", new Vector3(0, 0.025f, 5)), new Vector3(20, 0.05f, 20));
+        else casa.piso.tag = suelo;
         Objeto objeto = liviano ? Poner<Botella>(casa, new Vector3(0, 1.6f, 1.5f)) : casa.martillo;
         objeto.sonidoAlCaer = vidrio ? Objeto.SonidoAlCaer.Vidrio : Objeto.SonidoAlCaer.Solido;
         casa.Activar();
         Paso("e");
+        casa.jugador.transform.position += new Vector3(0, 2.6f, 0);
         Paso("r");
         Assert.True(objeto.gameObject.activeSelf && objeto.GetComponent<Rigidbody>().velocity.z > 4);
-        Esperar(1);
+        Esperar(1.5f);
+        Assert.True(objeto.transform.position.y > 0);
         bool ruido = suelo != "Untagged" && !liviano;
         Assert.Equal(ruido && !vidrio ? 1 : 0, Sonando("caida_objeto_1") + Sonando("caida_objeto_2"));
         Assert.Equal(ruido && vidrio ? 1 : 0, Sonando("caida_botella"));

@@ -200,8 +200,8 @@ namespace UnityEngine
                     if (agent.isActiveAndEnabled) agent.Move(seconds);
         }
 
-        // A falling or thrown body moves by its velocity and stops at a solid collider it was not
-        // already inside; meeting one sends OnCollisionEnter to both.
+        // A falling or thrown body moves by its velocity and stops at the first solid collider on
+        // its way that it was not already inside; meeting it sends OnCollisionEnter to both.
         static void MoveBodies(float seconds)
         {
             List<Collider> solids = Collider.AllLive().Where(c => !c.isTrigger).ToList();
@@ -213,29 +213,27 @@ namespace UnityEngine
                 Vector3 move = body.velocity * seconds;
                 Collider own = go.GetComponent<Collider>();
                 var met = new HashSet<Collider>();
+                float first = 1f;
                 if (own != null && own.Live && !own.isTrigger)
                 {
                     var now = own.Box();
-                    var moved = own.Box(move);
+                    Vector3 half = (now.max - now.min) / 2f;
                     foreach (Collider other in solids)
                     {
-                        if (other.gameObject == go || !other.Live || IsFalling(other.gameObject)) continue;
-                        if (Collider.Overlap(moved, other.Box()) && !Collider.Overlap(now, other.Box())) met.Add(other);
+                        if (other.gameObject == go || !other.Live || IsFalling(other.gameObject) || Collider.Overlap(now, other.Box())) continue;
+                        // Sweeping the box is casting its center at the other box grown by half its size.
+                        var box = other.Box();
+                        if (!Physics.Enter(now.min + half, move, (box.min - half, box.max + half), out float t) || t > first) continue;
+                        if (t < first) met.Clear();
+                        first = t;
+                        met.Add(other);
                     }
                 }
                 if (met.Count == 0) go.transform.position += move;
                 else
                 {
-                    // Up to the surface it meets, then still.
-                    float free = 0f, blocked = 1f;
-                    for (int i = 0; i < 10; i++)
-                    {
-                        float mid = (free + blocked) / 2;
-                        var box = own.Box(move * mid);
-                        if (met.Any(o => Collider.Overlap(box, o.Box()))) blocked = mid;
-                        else free = mid;
-                    }
-                    go.transform.position += move * free;
+                    // Up to the surface it meets, a hair short of it, then still.
+                    go.transform.position += move * Math.Max(0f, first - 1e-3f);
                     body.velocity = Vector3.zero;
                 }
                 foreach (Collider other in met)

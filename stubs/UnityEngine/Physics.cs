@@ -138,7 +138,7 @@ namespace UnityEngine
             p.x > b.min.x && p.x < b.max.x && p.y > b.min.y && p.y < b.max.y && p.z > b.min.z && p.z < b.max.z;
 
         // Slab test: the distance at which the ray enters the box.
-        static bool Enter(Vector3 o, Vector3 d, (Vector3 min, Vector3 max) b, out float t)
+        internal static bool Enter(Vector3 o, Vector3 d, (Vector3 min, Vector3 max) b, out float t)
         {
             float near = 0f, far = float.MaxValue;
             t = 0f;
