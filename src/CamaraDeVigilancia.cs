@@ -9,10 +9,6 @@ public class CamaraDeVigilancia : MonoBehaviour
 
     public void romper()
     {
-        if (!rota)
-        {
-            rota = true;
-            AudioSource.PlayClipAtPoint(Sonidos.sonidos.romper_vidrio, transform.position, 0.2f);
-        }
+        rota = true;
     }
 }

@@ -21,8 +21,8 @@ public class Elemento : MonoBehaviour
     }
 
     /// <summary>
-    /// Cambia la acción que ofrece el elemento. disponible says whether the element is on offer at
-    /// all; only the action decides what the player can do, so nothing reads it.
+    /// Cambia la acción que ofrece el elemento. disponible dice si el elemento se ofrece; solo la
+    /// acción decide lo que el jugador puede hacer, así que nada lo lee.
     /// </summary>
     public void asignar_accion(Accion nueva_accion, bool disponible)
     {

@@ -77,7 +77,6 @@ public class PuertasTests
         Assert.False(gancho.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(1, casa.puertaFinal.trabas_desbloqueadas);
         Assert.True(vigilancia.rota);
-        Assert.Equal(1, Sonando("romper_vidrio"));
         Paso("r");
         Assert.Null(Cartera.cartera.arma_en_mano);
     }

@@ -176,9 +176,7 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
-        public bool CompareTag(string tag) => gameObject.CompareTag(tag);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
     }
 
