@@ -137,7 +137,7 @@ namespace UnityEngine
         static bool Inside(Vector3 p, (Vector3 min, Vector3 max) b) =>
             p.x > b.min.x && p.x < b.max.x && p.y > b.min.y && p.y < b.max.y && p.z > b.min.z && p.z < b.max.z;
 
-        // Slab test: the distance at which the ray enters the box.
+        // Slab test: the distance, in lengths of d, at which the ray enters the box.
         internal static bool Enter(Vector3 o, Vector3 d, (Vector3 min, Vector3 max) b, out float t)
         {
             float near = 0f, far = float.MaxValue;
