@@ -220,10 +220,10 @@ namespace UnityEngine
                     Vector3 half = (now.max - now.min) / 2f;
                     foreach (Collider other in solids)
                     {
-                        if (other.gameObject == go || !other.Live || IsFalling(other.gameObject) || Collider.Overlap(now, other.Box())) continue;
-                        // Sweeping the box is casting its center at the other box grown by half its size.
+                        if (other.gameObject == go || !other.Live || IsFalling(other.gameObject)) continue;
                         var box = other.Box();
-                        if (!Physics.Enter(now.min + half, move, (box.min - half, box.max + half), out float t) || t > first) continue;
+                        // Sweeping the box is casting its center at the other box grown by half its size.
+                        if (Collider.Overlap(now, box) || !Physics.Enter(now.min + half, move, (box.min - half, box.max + half), out float t) || t > first) continue;
                         if (t < first) met.Clear();
                         first = t;
                         met.Add(other);
