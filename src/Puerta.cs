@@ -9,7 +9,8 @@ public class Puerta : Elemento
     }
 
     /// <summary>
-    /// Inspector start state. Start syncs esta_abierta and the collider from it.
+    /// Inspector start state. Start syncs esta_abierta, the collider and, for an open door, the animator
+    /// from it.
     /// </summary>
     public Estado estado = Estado.Cerrada;
 
@@ -45,8 +46,10 @@ public class Puerta : Elemento
         if (estado == Estado.Abierta)
         {
             esta_abierta = true;
-            // An open door is a trigger so the player and agent can pass through.
+            // An open door is a trigger so the player and agent can pass through, and its animator
+            // shows it open.
             box_collider.isTrigger = true;
+            animator.SetInteger("Estado", 1);
         }
         else
         {

@@ -40,6 +40,20 @@ public class PuertasTests
     }
 
     [Fact]
+    public void a_door_set_to_start_open_is_animated_open_so_E_closes_it_on_screen()
+    {
+        Casa casa = Casa.Construir();
+        casa.puerta.estado = Puerta.Estado.Abierta;
+        casa.jugador.transform.position = new Vector3(-4, 1, 4);
+        casa.Activar();
+        Paso();
+        Animator animador = casa.puerta.GetComponentInParent<Animator>();
+        Assert.True(casa.puerta.esta_abierta && animador.GetInteger("Estado") == 1);
+        Paso("e");
+        Assert.True(!casa.puerta.esta_abierta && animador.GetInteger("Estado") == 0);
+    }
+
+    [Fact]
     public void the_shotgun_taken_once_the_painting_breaks_fires_a_cartridge_at_bone_hook_and_camera()
     {
         Casa casa = Casa.Construir();
