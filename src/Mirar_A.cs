@@ -67,19 +67,21 @@ public class Mirar_A : MonoBehaviour
     IEnumerator FloatLerp(float rotacionFinal, float tiempoLerp)
     {
         float startTime = Time.time;
-        float endTime = startTime + tiempoLerp;
-        while (Time.time < endTime)
+        float nuevoTiempo = 0;
+        while (nuevoTiempo < 1)
         {
-            // Fraction of tiempoLerp elapsed, 0 to 1; e.g. 0.1 s into a 0.25 s turn gives 0.4.
-            float nuevoTiempo = (Time.time - startTime) / tiempoLerp;
+            // Fraction of tiempoLerp elapsed; e.g. 0.1 s into a 0.25 s turn gives 0.4. The last pass
+            // reaches 1 or more, which LerpAngle clamps to 1, so the turn ends on the exact angle.
+            nuevoTiempo = (Time.time - startTime) / tiempoLerp;
+            // LerpAngle turns only this axis, the short way across 0/360.
             if (eje==Eje.X)
-            transform.eulerAngles = Vector3.Slerp(transform.eulerAngles,new Vector3(rotacionFinal,transform.eulerAngles.y,transform.eulerAngles.z), nuevoTiempo);
+            transform.eulerAngles = new Vector3(Mathf.LerpAngle(transform.eulerAngles.x, rotacionFinal, nuevoTiempo), transform.eulerAngles.y, transform.eulerAngles.z);
 
             if (eje == Eje.Y)
-                transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, new Vector3(transform.eulerAngles.x, rotacionFinal, transform.eulerAngles.z), nuevoTiempo);
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, Mathf.LerpAngle(transform.eulerAngles.y, rotacionFinal, nuevoTiempo), transform.eulerAngles.z);
 
             if (eje == Eje.Z)
-                transform.eulerAngles = Vector3.Slerp(transform.eulerAngles, new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, rotacionFinal), nuevoTiempo);
+                transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Mathf.LerpAngle(transform.eulerAngles.z, rotacionFinal, nuevoTiempo));
             // Steps on the physics tick while timing uses Time.time, so the step count depends on
             // the fixed timestep.
             yield return new WaitForFixedUpdate();
@@ -88,10 +90,11 @@ public class Mirar_A : MonoBehaviour
     IEnumerator Lerp(Quaternion rotacionFinal, float tiempoLerp)
     {
         float startTime = Time.time;
-        float endTime = startTime + tiempoLerp;
-        while (Time.time < endTime)
+        float nuevoTiempo = 0;
+        // As in FloatLerp, the last pass reaches 1 or more, which Slerp clamps to the exact end rotation.
+        while (nuevoTiempo < 1)
         {
-            float nuevoTiempo = (Time.time - startTime) / tiempoLerp;
+            nuevoTiempo = (Time.time - startTime) / tiempoLerp;
             transform.rotation= Quaternion.Slerp(transform.rotation, rotacionFinal, nuevoTiempo);            
             yield return new WaitForFixedUpdate();
         }

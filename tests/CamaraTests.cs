@@ -120,9 +120,9 @@ public class CamaraTests
         Cerca(Vector3.forward, a.transform.forward);
         a.activado = true;
         float menor = 60;
-        for (int i = 0; i < 100; i++)
+        for (int i = 0; i < 20; i++)
         {
-            Engine.Step(0.02f);
+            Paso();
             menor = System.Math.Min(menor, camara.fieldOfView);
         }
         Cerca(X, a.transform.forward);
@@ -133,12 +133,18 @@ public class CamaraTests
     }
 
     [Fact]
-    public void smooth_look_on_one_axis_turns_only_that_angle_without_zoom()
+    public void smooth_look_on_one_axis_turns_only_that_angle_the_short_way_to_the_exact_end_without_zoom()
     {
-        var a = Suave(Mirar_A.Eje.Y, new Vector3(10, 10, 0));
+        var a = Suave(Mirar_A.Eje.Y, Quaternion.Euler(0, 30, 0) * new Vector3(0, 10, 10));
+        a.transform.eulerAngles = new Vector3(20, 330, 0);
         a.activado = true;
-        for (int i = 0; i < 50; i++) Engine.Step(0.02f);
-        Cerca(X, a.transform.forward);
+        for (int i = 0; i < 5; i++)
+        {
+            Paso();
+            Vector3 e = a.transform.eulerAngles;
+            Assert.True(System.Math.Abs(e.x - 20) < 0.01f && (e.y > 329.99f || e.y < 30.01f), e.ToString());
+        }
+        Cerca(new Vector3(20, 30, 0), a.transform.eulerAngles);
         Assert.Equal(60f, Object.FindObjectOfType<Camera>().fieldOfView);
     }
 

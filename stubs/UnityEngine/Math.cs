@@ -170,6 +170,13 @@ namespace UnityEngine
     {
         public static float Clamp01(float value) => value < 0 ? 0 : value > 1 ? 1 : value;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+
+        /// <summary>Lerps from a toward b the short way round the circle, in degrees.</summary>
+        public static float LerpAngle(float a, float b, float t)
+        {
+            float delta = ((b - a) % 360 + 360) % 360;
+            return a + (delta > 180 ? delta - 360 : delta) * Clamp01(t);
+        }
     }
 
     public struct Color
