@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Linq;
 /// <summary>
 /// Static buffer shared by every save and load: each Guardar/Cargar pair passes its value through
 /// the matching field, so calls are not safe to interleave.
@@ -20,7 +21,9 @@ public static class CentroDeDatos {
         public float datosFloat;
         public string datosString;
         public int[] datosArrayInt;
-        public Texture2D[] datosTexture2D;
+        // Each texture as its PNG in Base64: JsonUtility writes a Texture2D only as a reference to
+        // its instance, which a later session cannot load back.
+        public string[] datosTexture2D;
     }
 
     /// <summary>
@@ -100,7 +103,7 @@ public static class CentroDeDatos {
                 datos.datosArrayInt = datosArrayInt;
                 break;
             case "Texture2D":
-                datos.datosTexture2D = datosTexture2D;
+                datos.datosTexture2D = datosTexture2D?.Select(textura => System.Convert.ToBase64String(textura.EncodeToPNG())).ToArray();
                 break;
         }
 
@@ -135,7 +138,11 @@ public static class CentroDeDatos {
                     datosArrayInt = datos.datosArrayInt;
                     break;
                 case "Texture2D":
-                    datosTexture2D = datos.datosTexture2D;
+                    datosTexture2D = datos.datosTexture2D?.Select(png => {
+                        Texture2D textura = new Texture2D(2, 2);
+                        textura.LoadImage(System.Convert.FromBase64String(png));
+                        return textura;
+                    }).ToArray();
                     break;
             }
 

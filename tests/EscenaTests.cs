@@ -48,7 +48,9 @@ public class EscenaTests
         GuardarFloat(k + "f", n / 2f);
         GuardarString(k + "s", "v" + n);
         GuardarArrayInt(k + "a", new[] { n });
-        GuardarTexture2D(k + "t", new[] { new Texture2D(n, 1) });
+        var textura = new Texture2D(n, 1);
+        textura.SetPixel(n - 1, 0, new Color(1, 0, 0.2f, 1));
+        GuardarTexture2D(k + "t", new[] { textura });
     }
 
     static void Carpeta() => rutaArchivo = Directory.CreateTempSubdirectory().FullName;
@@ -134,6 +136,7 @@ public class EscenaTests
         Assert.Equal(10, Directory.GetFiles(rutaArchivo, "*.dat").Length);
         Assert.Equal((7, 3.5f, "v7", 7, 7), (CargarInt("ai"), CargarFloat("af"),
             CargarString("as"), CargarArrayInt("aa")[0], CargarTexture2D("at")[0].width));
+        Assert.Equal(new Color(1, 0, 0.2f, 1), CargarTexture2D("at")[0].GetPixel(6, 0));
     }
 
     [Fact]

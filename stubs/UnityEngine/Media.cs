@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine, not Unity's own code: animation, sound, camera and rendering
-// hold their state and draw and play nothing.
+// hold their state and draw and play nothing; a texture holds its pixels.
 using System.Collections.Generic;
+using BigGustave;
 
 namespace UnityEngine
 {
@@ -86,12 +87,51 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
+    /// <summary>Holds its pixels, bottom row first as in Unity, and reads and writes PNG through BigGustave.</summary>
     public class Texture2D : Object
     {
         public int width, height;
+        Color[] pixels;
 
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+            pixels = new Color[width * height];
+        }
+
+        public void SetPixel(int x, int y, Color color) => pixels[y * width + x] = color;
+        public Color GetPixel(int x, int y) => pixels[y * width + x];
+
+        public byte[] EncodeToPNG()
+        {
+            PngBuilder png = PngBuilder.Create(width, height, true);
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    Color c = GetPixel(x, y);
+                    png.SetPixel(new Pixel(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a), false), x, height - 1 - y);
+                }
+            return png.Save();
+        }
+
+        /// <summary>Takes the image's size and pixels, as Unity does.</summary>
+        public bool LoadImage(byte[] data)
+        {
+            Png png = Png.Open(data);
+            width = png.Width;
+            height = png.Height;
+            pixels = new Color[width * height];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    Pixel p = png.GetPixel(x, height - 1 - y);
+                    SetPixel(x, y, new Color(p.R / 255f, p.G / 255f, p.B / 255f, p.A / 255f));
+                }
+            return true;
+        }
+
+        static byte ToByte(float value) => (byte)(Mathf.Clamp01(value) * 255 + 0.5f);
     }
 
     public class Sprite : Object { }
