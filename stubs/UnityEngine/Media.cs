@@ -93,7 +93,9 @@ namespace UnityEngine
         public int width, height;
         Color[] pixels;
 
-        public Texture2D(int width, int height)
+        public Texture2D(int width, int height) => Reinitialize(width, height);
+
+        void Reinitialize(int width, int height)
         {
             this.width = width;
             this.height = height;
@@ -119,9 +121,7 @@ namespace UnityEngine
         public bool LoadImage(byte[] data)
         {
             Png png = Png.Open(data);
-            width = png.Width;
-            height = png.Height;
-            pixels = new Color[width * height];
+            Reinitialize(png.Width, png.Height);
             for (int y = 0; y < height; y++)
                 for (int x = 0; x < width; x++)
                 {
