@@ -51,7 +51,7 @@ public class EstadoPatrulla : MonoBehaviour
         psicopata.inicializar_estado(Psicopata.Modo.Patrulla);
 
         // Nos aseguramos que nuestro psicópata no esté detenido.
-        psicopata.reaunudar();
+        psicopata.reanudar();
         // Establecemos un estado patrullando en el psicopata
         animator.SetInteger("Estado", 0);
 

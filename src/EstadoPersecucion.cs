@@ -47,7 +47,7 @@ public class EstadoPersecucion : MonoBehaviour
         // holds.
         psicopata.inicializar_estado(Psicopata.Modo.Persecucion);
         // Nos aseguramos que nuestro psicópata no esté detenido.
-        psicopata.reaunudar();
+        psicopata.reanudar();
 
         // Establecemos el estado de movimiento en la animacion.
         animator.SetInteger("Estado", 0);

@@ -255,7 +255,7 @@ public class Psicopata : MonoBehaviour
             nav_mesh_agent.isStopped = true;
     }
 
-    public void reaunudar()
+    public void reanudar()
     {
         if (nav_mesh_agent.isActiveAndEnabled)
             nav_mesh_agent.isStopped = false;
@@ -312,7 +312,7 @@ public class Psicopata : MonoBehaviour
     {
         if (nav_mesh_agent.isActiveAndEnabled)
         {
-            reaunudar();
+            reanudar();
             animator.speed = velocidad_anterior;
             animator.SetInteger("Estado", 0);
         }
@@ -414,7 +414,7 @@ public class Psicopata : MonoBehaviour
 
     public void resetear_despues_del_ataque()
     {
-        reaunudar();       
+        reanudar();       
         // en_reposo must be true before despertar, or the patrol state is not re-entered.
         en_reposo = true;
         // atacando must be false before despertar, or the patrol's first destination is refused.
