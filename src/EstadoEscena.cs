@@ -77,8 +77,7 @@ public class EstadoEscena : MonoBehaviour
     public string ObtenerHoraEnTexto()
     {
         // The leading 0 is always added; hora 3 gives "03:00".
-        var horen = $"0{hora}:00";
-        return horen;
+        return $"0{hora}:00";
     }
 
     /// <summary>

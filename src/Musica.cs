@@ -19,12 +19,11 @@ public class Musica : MonoBehaviour
     }
     IEnumerator Desvanecer()
     {
-        float otro = 0.5f;
         while (fuente.volume > 0)
         {
             // Fades at 0.5 volume per second, so a full volume of 1 takes about 2 s; the loop ends
             // once volume reaches 0.
-            fuente.volume -= otro * Time.deltaTime;
+            fuente.volume -= 0.5f * Time.deltaTime;
             yield return null;
         }        
     }

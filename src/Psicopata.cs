@@ -318,8 +318,6 @@ public class Psicopata : MonoBehaviour
         }
     }
 
-    float tiempo_en_abrir_puertas;
-
     void abrir_puerta(Collider other)
     {
         Puerta puerta = other.gameObject.GetComponent<Puerta>();
@@ -331,8 +329,7 @@ public class Psicopata : MonoBehaviour
             suspender_destino();
             // The pause scales with agent speed: speed 5 gives 2 s, so faster tiers wait longer at
             // doors.
-            tiempo_en_abrir_puertas = nav_mesh_agent.speed * 0.4f;
-            Invoke("continuar_hacia_destino", tiempo_en_abrir_puertas);
+            Invoke("continuar_hacia_destino", nav_mesh_agent.speed * 0.4f);
         }
     }
 
