@@ -8,7 +8,7 @@ public class Escopeta : Arma
     // Cuadro que tiene que estar roto para poder agarrar la escopeta.
     public Cuadro cuadro;
 
-    Camara camara_;
+    Camara camara;
     Jugador jugador;
     AudioSource audioSource;
 
@@ -16,10 +16,10 @@ public class Escopeta : Arma
     {
         base.Awake();
 
-        camara_ = FindObjectOfType<Camara>();
+        camara = FindObjectOfType<Camara>();
         jugador = FindObjectOfType<Jugador>();
         // The shot sound plays on the camera's AudioSource.
-        audioSource = FindObjectOfType<Camara>().GetComponent<AudioSource>();
+        audioSource = camara.GetComponent<AudioSource>();
     }
 
     protected override void Start()
@@ -64,7 +64,7 @@ public class Escopeta : Arma
             RaycastHit hit = new RaycastHit();
             // The result is not checked here; hit.collider stays null when nothing is hit, which
             // the next test relies on. The nearest collider on these layers stops the ray.
-            Physics.Raycast(camara_.transform.position, camara_.transform.forward, out hit, 100.0f, LayerMask.GetMask("Hueso", "Elemento", "RealTimeLight"));
+            Physics.Raycast(camara.transform.position, camara.transform.forward, out hit, 100.0f, LayerMask.GetMask("Hueso", "Elemento", "RealTimeLight"));
 
             // Si el rayo hace colisión con algo,
             if (hit.collider && !jugador.muerto)
@@ -75,7 +75,7 @@ public class Escopeta : Arma
                     // dicha dirección es el mismo rayo de la cámara.
                     psicopata.ragdoll(true);
                     // The impact point is passed as the bone position.
-                    hit.transform.GetComponent<DispararRigidbody>().disparar(camara_.transform.position, camara_.transform.forward, 1.5f, hit.point);
+                    hit.transform.GetComponent<DispararRigidbody>().disparar(camara.transform.position, camara.transform.forward, 1.5f, hit.point);
 
                     // El aviso de psicópata despierte.
                     FindObjectOfType<AvisoPsicopataDespierte>().Activar();
