@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Rand = UnityEngine.Random;
 
 /// <summary>
 /// Forwards UI slider values to the VHS effect; each setter writes its float unchanged, with no

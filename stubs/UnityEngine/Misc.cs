@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine, not Unity's own code: Application's data folder, JsonUtility on
-// System.Text.Json (fields included), the inspector attributes, and the UnityEngine.Profiling
-// namespace the scripts import.
+// System.Text.Json (fields included) and the inspector attributes.
 using System;
 using System.IO;
 using System.Text.Json;
@@ -43,9 +42,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Class)]
     public class ExecuteInEditMode : Attribute { }
-}
-
-namespace UnityEngine.Profiling
-{
-    public static class Profiler { }
 }
