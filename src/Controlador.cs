@@ -97,12 +97,12 @@ public class Controlador : MonoBehaviour, IPointerDownHandler
         if (pararse) {fp_controller.crouch = false; return fp_controller.crouch;}
         // Toggle: the player stands only if already crouching and there is room to stand.
         // Otherwise crouch is set, including when standing is blocked.
-        fp_controller.crouch = (fp_controller.IsCrouching() && fp_controller.CanStand()) ? false : true;
+        fp_controller.crouch = !(fp_controller.IsCrouching() && fp_controller.CanStand());
         return fp_controller.crouch;
     }
 
 
-    public void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData) {
+    public void OnPointerDown(PointerEventData eventData) {
         if (Vista.vista.algun_objeto_en_vista() && Vista.vista.elemento_en_vista.accion != Elemento.Accion.SinAccion) {
             Vista.vista.elemento_en_vista.accion_general();
         }
