@@ -11,12 +11,12 @@ using UnityEngine;
 public class EstadoJuego : MonoBehaviour
 {
     // Las opciones que pudo recuperar del MainMenu.
-    [HideInInspector]
-    public Dificultad dificultad = Dificultad.Dificil;
-
     /// <summary>
     /// Dificil is the value used when EstablecerOpciones is never called.
     /// </summary>
+    [HideInInspector]
+    public Dificultad dificultad = Dificultad.Dificil;
+
     [HideInInspector]
     public bool bloqueosAdicionales;
 
