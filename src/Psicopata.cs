@@ -93,7 +93,7 @@ public class Psicopata : MonoBehaviour
     Mirar_A mirar_a;
 
     FP_Joystick joystick;
-    FP_Controller controlador;
+    FP_Controller fp_controller;
 
     Pasos pasos;
     float ultimoPaso;
@@ -115,7 +115,7 @@ public class Psicopata : MonoBehaviour
         vista_psicopata = FindObjectOfType<VistaPsicopata>();
         mirar_a = GetComponent<Mirar_A>();
         joystick = FindObjectOfType<FP_Joystick>();
-        controlador = FindObjectOfType<FP_Controller>();
+        fp_controller = FindObjectOfType<FP_Controller>();
         pasos = GetComponent<Pasos>();
         agitacion = FindObjectOfType<Agitacion>();
         puertaFinal = FindObjectOfType<PuertaFinal>();
@@ -448,7 +448,7 @@ public class Psicopata : MonoBehaviour
 
         // The drag sound loops only while the body is dragged and the player moves by joystick or
         // controller.
-        if (drag_rigidbody.esta_arrastrando && (joystick.enMovmiento || controlador.enMovimiento))
+        if (drag_rigidbody.esta_arrastrando && (joystick.enMovmiento || fp_controller.enMovimiento))
         {
             if (!fuenteExtra.isPlaying)
             {
