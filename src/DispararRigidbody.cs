@@ -42,13 +42,13 @@ public class DispararRigidbody : MonoBehaviour
             {
                 // creamos una rigidbody.
                 GameObject obj = new GameObject("Rigidbody Arrastrador");
-                Rigidbody body = obj.AddComponent<Rigidbody>();
+                Rigidbody rigidbody_arrastrador = obj.AddComponent<Rigidbody>();
                 // Agregamos una joint (articulación); la joint servirá para jalar nuestro esqueleto.
                 joint = obj.AddComponent<SpringJoint>();
                 // Usando esta función podemos elegir algún punto del rigidbody para asignar como punto de anclaje de las joints.
                 joint.autoConfigureConnectedAnchor = false;
                 // Esta rigidbody específicamente no necesita de las leyes de la gravedad, por lo que podemos hacerla kinematica.
-                body.isKinematic = true;
+                rigidbody_arrastrador.isKinematic = true;
             }
 
             // Creamos un rayo que siempre tiene la dirección del rayo que se arrojó anteriormente.
